@@ -1,0 +1,81 @@
+using UnityEngine.UI;
+using UnityEngine;
+
+/// <summary>
+/// One level tile in the levels list; shows a price tag when the player cannot afford it.
+/// </summary>
+public class ButtonLevel : MonoBehaviour
+{
+  private Image m_ImageFrame = null;
+  private RawImage m_RawImagePicture = null;
+  private Text m_TextMoney = null;
+
+  public string LevelName
+  {
+    get;
+    private set;
+  }
+
+  public bool EnoughtMoney
+  {
+    get;
+    private set;
+  }
+
+  // Use this for initialization
+  private void Awake()
+  {
+    // The selection frame must be the first child of the button.
+    m_ImageFrame = base.transform.GetChild(0).GetComponent<Image>();
+    m_RawImagePicture = base.gameObject.GetComponentInChildren<RawImage>();
+    m_TextMoney = base.gameObject.GetComponentInChildren<Text>();
+  }
+
+  public void SetContent(Texture picture, string levelName, int price, bool owned)
+  {
+    m_RawImagePicture.texture = picture;
+    this.LevelName = levelName;
+    int bubaku = 0;
+    if (true == PlayerPrefs.HasKey("bubaku"))
+    {
+      bubaku = PlayerPrefs.GetInt("bubaku");
+    }
+    // Stored money is in units of 100, so a stored 3 affords a price of up to 300.
+    int summa = bubaku * 100;
+    this.EnoughtMoney = (summa >= price) ? true : false;
+    if (false == this.EnoughtMoney)
+    {
+      // The price is shown only when unaffordable; affordable tiles hide it.
+      m_TextMoney.text = AllGameInit.StringSpaceHelper("$" + price.ToString());
+      m_TextMoney.gameObject.SetActive(true);
+    }
+    else
+    {
+      m_TextMoney.gameObject.SetActive(false);
+    }
+    // The frame is refreshed here so a restored selection shows as soon as the tile is filled.
+    RefreshFrame();
+  }
+
+  public void RefreshFrame()
+  {
+    if (LevelsMenu.SelectedLevel == this.LevelName)
+    {
+      FrameOn();
+    }
+    else
+    {
+      FrameOff();
+    }
+  }
+
+  private void FrameOff()
+  {
+    m_ImageFrame.gameObject.SetActive(false);
+  }
+
+  private void FrameOn()
+  {
+    m_ImageFrame.gameObject.SetActive(true);
+  }
+}
