@@ -1,0 +1,75 @@
+// Stand-in for the mobile ad service: serves no ad and reaches no network. It only keeps the last
+// banner asked for, so that the example can show where the banner would be.
+namespace GoogleMobileAds.Api
+{
+  public enum AdPosition
+  {
+    Top,
+    Bottom
+  }
+
+  public class AdSize
+  {
+    public static readonly AdSize Banner = new AdSize("Banner");
+    private readonly string m_Name;
+
+    private AdSize(string name)
+    {
+      m_Name = name;
+    }
+
+    public override string ToString()
+    {
+      return m_Name;
+    }
+  }
+
+  public class AdRequest
+  {
+    public class Builder
+    {
+      public AdRequest Build()
+      {
+        return new AdRequest();
+      }
+    }
+  }
+
+  /// <summary>
+  /// A banner of a size at a place on the screen.
+  /// </summary>
+  public class BannerView
+  {
+    public BannerView(string adUnitId, AdSize adSize, AdPosition position)
+    {
+      this.Size = adSize;
+      this.Position = position;
+    }
+
+    /// <summary>
+    /// The last banner whose ad was asked for, or null.
+    /// </summary>
+    public static BannerView Loaded
+    {
+      get;
+      internal set;
+    }
+
+    public AdSize Size
+    {
+      get;
+      private set;
+    }
+
+    public AdPosition Position
+    {
+      get;
+      private set;
+    }
+
+    public void LoadAd(AdRequest request)
+    {
+      Loaded = this;
+    }
+  }
+}
