@@ -12,7 +12,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class Program
 {
-  public static int Main(string[] args)
+  public static void Main(string[] args)
   {
     if (0 < args.Length)
     {
@@ -27,7 +27,6 @@ public static class Program
       Do(line);
       Console.Write((true == Engine.QuitAsked) ? "quit\n" : Screen());
     }
-    return 0;
   }
 
   /// <summary>
