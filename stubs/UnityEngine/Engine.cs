@@ -141,8 +141,7 @@ namespace UnityEngine
   public enum CursorLockMode
   {
     None,
-    Locked,
-    Confined
+    Locked
   }
 
   public static class Cursor

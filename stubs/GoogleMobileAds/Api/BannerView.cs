@@ -4,7 +4,6 @@ namespace GoogleMobileAds.Api
 {
   public enum AdPosition
   {
-    Top,
     Bottom
   }
 
