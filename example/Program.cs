@@ -192,8 +192,12 @@ public static class Program
     screen.Append("music: " + ((null != music && music.isPlaying) ? music.clip.name + " at " + music.volume.ToString("0.00", CultureInfo.InvariantCulture) : "none"));
     screen.Append((true == AudioListener.pause) ? ", audio paused" : ", audio on");
     screen.Append("; cursor: " + ((CursorLockMode.Locked == Cursor.lockState) ? "locked" : "free"));
-    BannerView banner = BannerView.Loaded;
-    screen.Append("; banner: " + ((null == banner) ? "none" : banner.Size + " at " + banner.Position) + "\nprefs:");
+    screen.Append("; banners:" + ((0 == BannerView.Shown.Count) ? " none" : string.Empty));
+    foreach (BannerView banner in BannerView.Shown)
+    {
+      screen.Append(" " + banner.Size + " at " + banner.Position);
+    }
+    screen.Append("\nprefs:");
     foreach (KeyValuePair<string, object> pref in PlayerPrefs.All)
     {
       screen.Append(" " + pref.Key + "=" + pref.Value);

@@ -6,6 +6,8 @@ public class AllGameInit : MonoBehaviour
 {
   public int DebugInitMoney = 0;
   public bool DebugUseInitMoney = false;
+  // The banner outlives the menu scene, so the one shown is kept and destroyed before the next.
+  private static BannerView Banner = null;
   // Use this for initialization
   private void Start()
   {
@@ -96,9 +98,13 @@ public class AllGameInit : MonoBehaviour
   private void RequestBanner()
   {
     string adUnitId = "YOUR_AD_UNIT_ID";
-    BannerView bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Bottom);
+    if (null != Banner)
+    {
+      Banner.Destroy();
+    }
+    Banner = new BannerView(adUnitId, AdSize.Banner, AdPosition.Bottom);
     AdRequest request = new AdRequest.Builder()
     .Build();
-    bannerView.LoadAd(request);
+    Banner.LoadAd(request);
   }
 }

@@ -55,10 +55,10 @@ public class JobsTests
   public void MenuStartWritesDefaultsTakesDebugMoneyAndAsksForBanner()
   {
     Scenes.DebugMoney = 450;
-    Play();
+    Play("click ButtonPlay");
     Assert.Equal(new[] { 4, 1, 1, 100 }, new[] { PlayerPrefs.GetInt("bubaku"), PlayerPrefs.GetInt("qlt"), PlayerPrefs.GetInt("snd"), PlayerPrefs.GetInt("vohulto") });
     Assert.False(AudioListener.pause);
-    Assert.Equal(AdPosition.Bottom, BannerView.Loaded.Position);
+    Assert.Equal(AdPosition.Bottom, Assert.Single(BannerView.Shown).Position);
   }
 
   [Fact]

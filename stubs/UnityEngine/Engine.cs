@@ -81,7 +81,7 @@ namespace UnityEngine
       AudioListener.pause = false;
       Cursor.lockState = CursorLockMode.None;
       Cursor.visible = true;
-      GoogleMobileAds.Api.BannerView.Loaded = null;
+      GoogleMobileAds.Api.BannerView.Shown.Clear();
     }
 
     internal static void Call(MonoBehaviour target, string method)

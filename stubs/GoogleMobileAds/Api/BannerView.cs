@@ -1,5 +1,7 @@
-// Stand-in for the mobile ad service: serves no ad and reaches no network. It only keeps the last
-// banner asked for, so that the example can show where the banner would be.
+// Stand-in for the mobile ad service: serves no ad and reaches no network. It only keeps the
+// banners asked for and not destroyed, so that the example can show where they would be.
+using System.Collections.Generic;
+
 namespace GoogleMobileAds.Api
 {
   public enum AdPosition
@@ -46,13 +48,9 @@ namespace GoogleMobileAds.Api
     }
 
     /// <summary>
-    /// The last banner whose ad was asked for, or null.
+    /// The banners whose ad was asked for and that are not destroyed, in that order.
     /// </summary>
-    public static BannerView Loaded
-    {
-      get;
-      internal set;
-    }
+    public static readonly List<BannerView> Shown = new List<BannerView>();
 
     public AdSize Size
     {
@@ -68,7 +66,18 @@ namespace GoogleMobileAds.Api
 
     public void LoadAd(AdRequest request)
     {
-      Loaded = this;
+      if (false == Shown.Contains(this))
+      {
+        Shown.Add(this);
+      }
+    }
+
+    /// <summary>
+    /// Takes the banner off the screen.
+    /// </summary>
+    public void Destroy()
+    {
+      Shown.Remove(this);
     }
   }
 }
