@@ -66,10 +66,7 @@ namespace GoogleMobileAds.Api
 
     public void LoadAd(AdRequest request)
     {
-      if (false == Shown.Contains(this))
-      {
-        Shown.Add(this);
-      }
+      Shown.Add(this);
     }
 
     /// <summary>
