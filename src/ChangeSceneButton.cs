@@ -20,10 +20,8 @@ public class ChangeSceneButton : MonoBehaviour
   // Update is called once per frame
   private void Update()
   {
-    bool checkExitDialog = true;
     if ((true == BackButtonReaction)
-        && Input.GetKeyDown(KeyCode.Escape)
-        && checkExitDialog)
+        && Input.GetKeyDown(KeyCode.Escape))
     {
       // Panels are expected to be siblings under the grandparent of this button; only those direct
       // children are hidden.

@@ -197,9 +197,7 @@ public class GameManager : MonoBehaviour
         manyText.text = AllGameInit.StringSpaceHelper("$" + ((ZombiesKilled) * 100).ToString());
       }
     }
-    bool checkExitDialog = true;
     if (Input.GetKeyDown(KeyCode.Escape)
-        && checkExitDialog
         && (null != ExitDialog))
     {
       ExitDialog.SetActive(true);

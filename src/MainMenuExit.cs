@@ -28,9 +28,7 @@ public class MainMenuExit : MonoBehaviour
 
   private void Update()
   {
-    bool checkExitDialog = true;
     if (Input.GetKeyDown(KeyCode.Escape)
-        && checkExitDialog
         && (null != ExitDialog))
     {
       ExitDialog.SetActive(true);
