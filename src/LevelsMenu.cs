@@ -40,8 +40,7 @@ public class LevelsMenu : MonoBehaviour
         LevelContent li = LevelContents[i];
         if (li.LevelName == savedLevel)
         {
-          LevelContent found = LevelContents[i];
-          SelectedLevel = found.LevelName;
+          SelectedLevel = li.LevelName;
           break;
         }
       }
@@ -49,8 +48,7 @@ public class LevelsMenu : MonoBehaviour
     else
     {
       // First run needs at least one entry in LevelContents, or this index throws.
-      LevelContent none = LevelContents[0];
-      SelectedLevel = none.LevelName;
+      SelectedLevel = LevelContents[0].LevelName;
       PlayerPrefs.SetString("urovnos", SelectedLevel);
     }
     foreach (LevelContent lc in LevelContents)
@@ -60,7 +58,7 @@ public class LevelsMenu : MonoBehaviour
       GameObject tmpLevelButton = Instantiate(ButtonPrefab) as GameObject;
       tmpLevelButton.transform.SetParent(PanelContentLevels);
       tmpLevelButton.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-      Button tmpLevelBtn = tmpLevelButton.GetComponent<Button>() as Button;
+      Button tmpLevelBtn = tmpLevelButton.GetComponent<Button>();
       ButtonLevel buttonLevel = tmpLevelButton.GetComponent<ButtonLevel>();
       buttonLevel.SetContent(lc.LevelTexture, lc.LevelName, lc.LevelPrice, lc.LevelOwned);
       m_ButtonLevels.Add(buttonLevel);

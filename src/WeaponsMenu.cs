@@ -40,8 +40,7 @@ public class WeaponsMenu : MonoBehaviour
         WeaponContent wc = WeaponContents[i];
         if (wc.WeaponName == savedWeapon)
         {
-          WeaponContent found = WeaponContents[i];
-          SelectedWeapon = found.WeaponName;
+          SelectedWeapon = wc.WeaponName;
           break;
         }
       }
@@ -49,14 +48,13 @@ public class WeaponsMenu : MonoBehaviour
     else
     {
       // First run needs at least one entry in WeaponContents, or this index throws.
-      WeaponContent none = WeaponContents[0];
-      SelectedWeapon = none.WeaponName;
+      SelectedWeapon = WeaponContents[0].WeaponName;
       PlayerPrefs.SetString("lupara", SelectedWeapon);
     }
     foreach (WeaponContent wc in WeaponContents)
     {
       GameObject tmpWeaponButton = Instantiate(ButtonPrefab) as GameObject;
-      Button tmpWeaponBtn = tmpWeaponButton.GetComponent<Button>() as Button;
+      Button tmpWeaponBtn = tmpWeaponButton.GetComponent<Button>();
       ButtonWeapon buttonWeapon = tmpWeaponButton.GetComponent<ButtonWeapon>();
       buttonWeapon.SetContent(wc.WeaponTexture, wc.WeaponName, wc.WeaponPrice, wc.WeaponOwned);
       m_ButtonWeapons.Add(buttonWeapon);
