@@ -42,7 +42,7 @@ public class ButtonWeapon : MonoBehaviour
     }
     // Stored money is in units of 100, so a stored 3 affords a price of up to 300.
     int summa = bubaku * 100;
-    this.EnoughtMoney = (summa >= price) ? true : false;
+    this.EnoughtMoney = (summa >= price);
     if (false == this.EnoughtMoney)
     {
       m_TextMoney.text = AllGameInit.StringSpaceHelper("$" + price.ToString());
