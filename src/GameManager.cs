@@ -159,11 +159,11 @@ public class GameManager : MonoBehaviour
       if (0.0f < DoubleKillTimer)
       {
         DoubleKill.SetActive(true);
-        Text timerText = DoubleKill.GetComponent<Text>();
-        Color alpha = timerText.color;
+        Text doubleKillText = DoubleKill.GetComponent<Text>();
+        Color color = doubleKillText.color;
         // Banner fades in as the timer drains: at 0.25 s left of 1.0 s, alpha is 0.75.
-        alpha.a = 1.0f - (DoubleKillTimer / DOUBLE_KILL_TIME);
-        timerText.color = alpha;
+        color.a = 1.0f - (DoubleKillTimer / DOUBLE_KILL_TIME);
+        doubleKillText.color = color;
       }
       else
       {
