@@ -21,7 +21,7 @@ public class AllGameInit : MonoBehaviour
     // Defaults are written only when a key is missing, so saved settings survive later launches.
     if (false == PlayerPrefs.HasKey("qlt"))
     {
-      PlayerPrefs.SetInt("qlt", 1);
+      PlayerPrefs.SetInt("qlt", (int)E_Quality.Good);
     }
     if (false == PlayerPrefs.HasKey("snd"))
     {

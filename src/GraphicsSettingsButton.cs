@@ -34,8 +34,8 @@ public class GraphicsSettingsButton : MonoBehaviour
     if (null != m_TextState)
     {
       int qlt = PlayerPrefs.GetInt("qlt") + 1;
-      // Wraps after 2, so 2 goes to 0.
-      if (2 < qlt)
+      // Wraps after High, so High goes to Low.
+      if ((int)E_Quality.High < qlt)
       {
         qlt = 0;
       }
