@@ -7,11 +7,11 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job, played through the example's scenes and commands, then the rules they rest on.
+/// Plays the game through the example's scenes and commands, and checks the rules it rests on.
 /// </summary>
-public class JobsTests
+public class GameTests
 {
-  public JobsTests()
+  public GameTests()
   {
     Engine.Reset();
     Scenes.DebugMoney = null;
