@@ -190,11 +190,11 @@ public class GameManager : MonoBehaviour
     // Zombies killed
     if (null != ManyOnScreen)
     {
-      Text manyText = ManyOnScreen.GetComponent<Text>();
-      if (null != manyText)
+      Text moneyText = ManyOnScreen.GetComponent<Text>();
+      if (null != moneyText)
       {
         // Each kill point is worth $100 on screen.
-        manyText.text = AllGameInit.StringSpaceHelper("$" + ((ZombiesKilled) * 100).ToString());
+        moneyText.text = AllGameInit.StringSpaceHelper("$" + ((ZombiesKilled) * 100).ToString());
       }
     }
     if (Input.GetKeyDown(KeyCode.Escape)
